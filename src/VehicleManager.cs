@@ -51,8 +51,7 @@ public class VehicleManager : MonoBehaviour {
         }
 
 
-        // The vehicle that was active before is not turned off, so more than one can end up active
-        // and tagged Player.
+        selectedVehicle.SetActive(false);
         selectedVehicle = transform.GetChild(vehiclenum).gameObject;
         selectedVehicle.SetActive(true);
         selectedVehicle.tag = "Player";
