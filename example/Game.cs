@@ -212,7 +212,7 @@ public static class Game
             bays.Add(bay);
             Transform corners = Make("Corners", bay.transform).transform;
             for (int c = 0; c < 4; c++)
-                Box(Make("Corner", corners, new Vector3(c % 2 == 0 ? -0.5f : 0.5f, 0, c < 2 ? -1 : 1), true, "park" + (c + 1)), Vector3.one, true);
+                Box(Make("Corner", corners, new Vector3(c % 2 == 0 ? -0.5f : 0.5f, 0, c < 2 ? -1 : 1), true, "park" + (c + 1)), new Vector3(1, 1, 2), true);
             GameObject marker = Make("Marker", bay.transform);
             marker.AddComponent<SpriteRenderer>();
             for (int a = 0; a < 3; a++) Make("Arrow" + a, marker.transform);
