@@ -129,11 +129,7 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 forward => rotation * Vector3.forward;
         public int childCount => children.Count;
@@ -156,10 +152,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
         public void PlayOneShot(AudioClip oneShot) => Debug.Log("sound: " + oneShot?.name);
-        public void Play() { isPlaying = true; Debug.Log("sound: " + clip?.name); }
-        public void Stop() { isPlaying = false; Debug.Log("sound stopped: " + clip?.name); }
+        public void Play() => Debug.Log("sound: " + clip?.name);
+        public void Stop() => Debug.Log("sound stopped: " + clip?.name);
     }
 
     /// <summary>Plays for length seconds of game time.</summary>
