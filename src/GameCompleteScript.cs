@@ -34,11 +34,10 @@ public class GameCompleteScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// TimeerScript starts this when time is up. The timer stops at once, so it starts only once.
+    /// TimeerScript starts this once when time is up.
     /// </summary>
     public IEnumerator gameFail()
     {
-        Constants.starttime = false;
         yield return new WaitForSeconds(1f);
         LevelFail();
     }

@@ -22,11 +22,13 @@ public class TextTyping : MonoBehaviour {
     public void StartTyping(string s)
     {
         line = s.ToCharArray();
+        count = 0;
+        text.text = "";
         StartCoroutine(startType(line));      
     }
     /// <summary>
-    /// Adds one character each textSpeed seconds. count is never reset, so calling StartTyping
-    /// again carries on from the old index.
+    /// Adds one character each textSpeed seconds; StartTyping clears the text and starts at the
+    /// first character.
     /// </summary>
     IEnumerator startType(char[] s)
     {

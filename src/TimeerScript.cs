@@ -28,10 +28,10 @@ public class TimeerScript : MonoBehaviour {
         {
             sec = sec - Time.deltaTime;
 
-            // Fail is checked every frame while sec reads 0 at min 0, so gameFail can be started
-            // many times over.
+            // Time is up at 0:00; stopping the timer here starts gameFail only once.
             if (min == 0 && (int)sec == 0)
             {
+                Constants.starttime = false;
                 controls.SetActive(false);
                 StartCoroutine(gamecond.gameFail());
                 

@@ -59,6 +59,7 @@ public class vehicleSelection : MonoBehaviour
 	public void Locked(GameObject obj)
 	{
 		obj.transform.localScale = new Vector3(0.8f,0.8f,0.8f);
+		lockedDialoge.GetComponent<Image>().enabled = true;
 		lockedDialoge.transform.GetChild(0).gameObject.SetActive(true);
 
 	}

@@ -56,7 +56,10 @@ public class GameplayTests : Play
         Engine.Run(0.2f);
         Assert.False(Shown("Controls"));
         Assert.Equal("00 : 00", Text("Time"));
-        Engine.Run(1.1f);
+        float left = timer.sec;
+        Engine.Run(0.2f);
+        Assert.Equal(left, timer.sec);
+        Engine.Run(0.9f);
         Assert.True(Shown("LevelFailedDialog"));
         Assert.Equal(0, Time.timeScale);
     }
