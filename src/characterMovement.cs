@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class characterMovement : MonoBehaviour {
 
-    GameObject temp;
+    GameObject door;
     bool done;
     public GameObject dollar;
     public Text cashtext;
@@ -18,9 +18,9 @@ public class characterMovement : MonoBehaviour {
 	void Update () {
         // Searches for a "door" tag every frame, which needs one to exist. With several, Unity
         // returns just one of them.
-        temp = GameObject.FindGameObjectWithTag("door");
+        door = GameObject.FindGameObjectWithTag("door");
         gameObject.GetComponent<Animation>().Play("Move_Walk225");
-        transform.position = Vector3.MoveTowards(transform.position, temp.transform.position, 0.06f);
+        transform.position = Vector3.MoveTowards(transform.position, door.transform.position, 0.06f);
 
 
 
